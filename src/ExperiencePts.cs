@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+public class ExperiencePts : MonoBehaviour {
+
+    public bool _startCounter;
+    public float _rewards;
+    public float _earnedRewards;
+    public Text _thistext;
+
+    // Use this for initialization
+    void Awake () {
+
+
+        // Seeds the level key with 0 on first run so later reads find it.
+        if (!PlayerPrefs.HasKey("curLvl"))
+        {
+            PlayerPrefs.SetInt("curLvl", 0);
+        }
+
+        _thistext = gameObject.GetComponent<Text>();
+
+    }
+}

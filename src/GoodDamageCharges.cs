@@ -1,0 +1,59 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+/// <summary>
+/// This is a copy of the DistanceBonus counter that drives this Text.
+/// </summary>
+public class GoodDamageCharges : MonoBehaviour
+{
+
+    public bool _startCounter;
+    public float _rewards;
+    public float _earnedRewards;
+    public Text _thistext;
+
+    public bool _dbgTest;
+
+    // Use this for initialization
+    void Start()
+    {
+
+        _thistext = gameObject.GetComponent<Text>();
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // This is a one-shot flag. It clears itself and snaps the display to the earned amount.
+        if (_dbgTest == true)
+        {
+            _dbgTest = false;
+            _rewards = _earnedRewards;
+            _thistext.text = _rewards.ToString();
+        }
+
+
+
+        if (_startCounter == true)
+        {
+            // Both branches assign the target, so the counter finishes within two frames.
+            if (_rewards < _earnedRewards)
+            {
+                _rewards = _earnedRewards;
+
+            }
+            else if (_rewards >= _earnedRewards)
+            {
+                _rewards = _earnedRewards;
+                _startCounter = false;
+            }
+
+        }
+        // Runs last each frame, so the $ prefix always wins over the text set above.
+        _thistext.text = "$" + _rewards.ToString();
+
+
+    }
+}
