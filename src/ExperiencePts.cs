@@ -22,4 +22,23 @@ public class ExperiencePts : MonoBehaviour {
         _thistext = gameObject.GetComponent<Text>();
 
     }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (_startCounter == true)
+        {
+            if (_rewards < _earnedRewards)
+            {
+                _rewards = _earnedRewards;
+            }
+            else if (_rewards >= _earnedRewards)
+            {
+                _rewards = _earnedRewards;
+                _startCounter = false;
+            }
+        }
+        // Points, not dollars, so the plain number is shown.
+        _thistext.text = _rewards.ToString();
+    }
 }

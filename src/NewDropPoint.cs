@@ -36,7 +36,7 @@ public class NewDropPoint : MonoBehaviour
     public void JobDoneTrigger()
     {
         PlayManager.instance.MissionUiTrigger();
-        PlayManager.instance.Mission[NewGameManager.instance._currMissionIndex].SetActive(false);
+        PlayManager.instance.Mission[PlayManager.instance.MissionNum].SetActive(false);
 
         // These values are read again after the delay in levelFinishRoutine, so the copies taken
         // here are overwritten before anything shows them.
@@ -61,8 +61,6 @@ public class NewDropPoint : MonoBehaviour
 
         }
 
-
-        _timetakentextminutes.text = _tmInst._thetimetaken.ToString("f0") + " mins";
         _distancetakentext.text = 90 + " km";
         // The coroutine takes about 3 seconds in total, and each counter starts after the one
         // before it.
@@ -120,21 +118,20 @@ public class NewDropPoint : MonoBehaviour
         // stored amount.
         PlayManager.instance.Gold = PlayerPrefs.GetInt("MyMoney");
         Debug.Log("Gold = " + PlayManager.instance.Gold);
-        PlayManager.instance.Gold = PlayManager.instance.Gold + int.Parse(_totalrvnInst._earnedRewards.ToString());
+        PlayManager.instance.Gold = PlayManager.instance.Gold + Mathf.RoundToInt(_totalrvnInst._earnedRewards);
         Debug.Log("Gold Update = " + PlayManager.instance.Gold);
         PlayerPrefs.SetInt("MyMoney", PlayManager.instance.Gold);
-        Debug.Log("Reword = " + int.Parse(_totalrvnInst._earnedRewards.ToString()));
+        Debug.Log("Reword = " + Mathf.RoundToInt(_totalrvnInst._earnedRewards));
     }
 
 
     /// <summary>
     /// Adds this mission's XP, minus the penalty share, to the saved total. For example, 200 XP
-    /// with a penalty factor of 0.25 gives 200 - 50 = 150. This method reads its missions from city
-    /// 0.
+    /// with a penalty factor of 0.25 gives 200 - 50 = 150.
     /// </summary>
     public void EarnedXpPoints()
     {
-        float earnedXP = _gmngInst._gmMissionsLevels[0]._missions[_gmngInst._currMissionIndex]._expPoints;
+        float earnedXP = _gmngInst._gmMissionsLevels[_gmngInst._currentCityNo]._missions[_gmngInst._currMissionIndex]._expPoints;
         float xPReduced = ReducedXpPoints(earnedXP);
         float xPEarned = earnedXP - xPReduced;
         _xpthisMission = (int)xPEarned;

@@ -100,9 +100,9 @@ public class NewUIManager : MonoBehaviour {
         // Mission time is in seconds and the bonus is 25 per second saved. For example, with 300 s
         // allowed and 4:20 taken, the bonus is (300 - 260) * 25 = 1000. Finishing slower than the
         // allowed time gives a negative bonus.
-        float _missionSpecificTime = _gmInstance._gmMissionsLevels[0]._missions[_gmInstance._currMissionIndex]._timers;
+        float _missionSpecificTime = _gmInstance._gmMissionsLevels[_gmInstance._currentCityNo]._missions[_gmInstance._currMissionIndex]._timers;
         TImerScript _timerInstance = FindObjectOfType<TImerScript>();
-        float _playerCompletedtime = (_timerInstance.minutes* 60) + _timerInstance.seconds;
+        float _playerCompletedtime = _timerInstance._thetimetaken;
         float timeBonus = Mathf.RoundToInt(_missionSpecificTime - _playerCompletedtime)*25;
         return timeBonus;
     }
@@ -118,7 +118,7 @@ public class NewUIManager : MonoBehaviour {
     {
         // GoodsDamage is used as a fraction of the job's cash. For example, 0.1 * 5000 = 500.
         float _goodsDamagePercentage = PlayManager.instance.GoodsDamage;
-        float _missionPriceCash = _gmInstance._gmMissionsLevels[0]._missions[_gmInstance._currMissionIndex]._cashPoints;
+        float _missionPriceCash = _gmInstance._gmMissionsLevels[_gmInstance._currentCityNo]._missions[_gmInstance._currMissionIndex]._cashPoints;
         float _penaltyPriceForgoodsDamage = _missionPriceCash * _goodsDamagePercentage;
         // Only a drop with no damage at all changes the counter. On the first one the key is only
         // created at 0, so the counter reaches 3 on the fourth such drop. A damaged drop leaves
@@ -159,7 +159,7 @@ public class NewUIManager : MonoBehaviour {
 
     public float JobMoneyBonus()
     {
-        float _jbBonus = _gmInstance._gmMissionsLevels[0]._missions[_gmInstance._currMissionIndex]._cashPoints;
+        float _jbBonus = _gmInstance._gmMissionsLevels[_gmInstance._currentCityNo]._missions[_gmInstance._currMissionIndex]._cashPoints;
         return _jbBonus;
     }
 
@@ -173,6 +173,7 @@ public class NewUIManager : MonoBehaviour {
     
     public void LevelCompletePannelEnable()
     {
+        _levelCompletePannelFinishScreen.SetActive(true);
     }
 
     public void EnableLoadingPannel()

@@ -1752,14 +1752,14 @@ public class PlayManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Works out a negative payout change from the goods quality. Quality 80 on a 1000 job gives
-    /// 800 - 1000 = -200.
+    /// Works out the part of the cash lost to goods damage. Quality 80 on a 1000 job gives
+    /// 1000 - 800 = 200.
     /// </summary>
     public void GetDamageFine()
     {
         float TotalMoney = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex]._cashPoints;
         float F = GoodsDamageSlider.value * TotalMoney / 100;
-        F = F - TotalMoney;
+        F = TotalMoney - F;
         GoodsDamage = F;
     }
 
