@@ -17,7 +17,10 @@ public static class Program
         Console.WriteLine("== " + label + ": " + value);
     }
 
-    static void Enter(GameObject trigger)
+    /// <summary>
+    /// Drives the truck into a trigger, which the engine reports to the trigger's scripts.
+    /// </summary>
+    public static void Enter(GameObject trigger)
     {
         Pm.playerIns.transform.position = trigger.transform.position;
         trigger.SendMessage("OnTriggerEnter", GameObject.FindGameObjectWithTag("mainTruck").GetComponent<Collider>());
@@ -56,7 +59,7 @@ public static class Program
         Show("Timer", TImerScript.instance.timerText.text);
         Show("Distance", Pm.DistaceText.text);
 
-        Enter(Pm.PlayerTrailer[0].transform.GetChild(Pm.PlayerTrailer[0].transform.childCount - 1).gameObject);
+        Enter(Pm.PlayerTrailer[0].GetComponentInChildren<SelectTrailerTriggerScript>().gameObject);
         Engine.Run(1, 0.1f);
         Show("Trailer hooked", Pm.playerIns.GetComponent<TrailerManager>().Trailer.activeSelf);
 

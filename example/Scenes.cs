@@ -279,7 +279,7 @@ public static class Scenes
             GameObject row = Make("Row" + m, ui._lvlSelectPropmt);
             row.AddComponent<Button>();
             MissionButtonScript button = row.AddComponent<MissionButtonScript>();
-            button._shipmentTitles = Make<Text>("Title", row);
+            button._shipmentTitles = Make<Text>("Title", Make("Label", row));
             button._costs = Make<Text>("Cost", button._shipmentTitles.gameObject);
             Many("Part", 2, row);
             button.LockImage = Make<Image>("Lock", row);

@@ -80,6 +80,7 @@ public class NewUIManager : MonoBehaviour {
            _lvlSelectPropmt.transform.GetChild(i).transform.GetChild(0).transform.GetChild(0).transform.gameObject.GetComponent<Text>().text = _gmInstance._gmMissionsLevels[_gmInstance._currentCityNo]._missions[_currMissionIncr]._shipMentTitle;
             _lvlSelectPropmt.transform.GetChild(i).transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).gameObject.GetComponent<Text>().text = _gmInstance._gmMissionsLevels[_gmInstance._currentCityNo]._missions[_currMissionIncr]._cashPoints.ToString();
             _lvlSelectPropmt.transform.GetChild(i).GetComponent<MissionButtonScript>().missionkey = _gmInstance._gmMissionsLevels[_gmInstance._currentCityNo]._missions[_currMissionIncr]._keyIndex;
+            _lvlSelectPropmt.transform.GetChild(i).GetComponent<MissionButtonScript>()._currentCity = _gmInstance._currentCityNo;
             _lvlSelectPropmt.transform.GetChild(i).GetComponent<MissionButtonScript>().LockUnlockMission();
             _currMissionIncr++;
         }

@@ -55,6 +55,7 @@ public class TImerScript : MonoBehaviour
 				else if ((seconds == 0 || seconds < 0) && minutes == 0)
 				{
 					startCounter = false;
+					seconds = 0;
 					timerText.text = "00 : 00";
 					if (PlayManager.instance.MissionActive)
 					{
