@@ -28,7 +28,11 @@ public static class Scenes
     {
         var go = new GameObject(name);
         go.tag = tag;
-        go.transform.SetParent(parent ? parent.transform : null);
+        if (parent)
+        {
+            go.transform.position = parent.transform.position;
+            go.transform.SetParent(parent.transform);
+        }
         return go;
     }
 
@@ -113,10 +117,10 @@ public static class Scenes
                 {
                     _pickUpPoint = city[c].transform,
                     _dropPoint = drop.transform,
-                    _timers = 240 + 60 * m,
+                    _timers = 240 + 60 * m + 30 * c,
                     _trailerIndex = m % 3,
                     _keyIndex = Keys[c, m],
-                    _expPoints = 100 + 50 * m,
+                    _expPoints = 100 + 50 * m + 10 * c,
                     _cashPoints = 1000 + 250 * m + 100 * c,
                     _cityNo = c,
                     _shipMentTitle = Products[m] + " to " + destination,
@@ -294,6 +298,7 @@ public static class Scenes
         ui._currentMissionTriggerPoint = Make("MissionStartPoint", null, "MissionStartPoint");
         Make("Marker", ui._currentMissionTriggerPoint);
         Blanks(ui);
+        ui._levelCompletePannelFinishScreen.SetActive(false);
         foreach (string tag in new[] { "Destination", "Product", "distance", "timetex" })
         {
             Make<Text>(tag, null, tag);

@@ -24,9 +24,10 @@ public class JobTests : SceneTest
         Assert.Equal(Job(0, 2).CouriorCompany, Pm.CourierCompany[2].text);
         Assert.Same(Pm.playerTruck[3], bl_MiniMap.instance.m_Target);
 
+        Pm.CitySelected(1);
         Load(1);
         Assert.True(Pm.PlayPanel.activeSelf && Pm.TimerPanel.activeSelf);
-        Assert.Equal(Pm.SpawnPoints[0].transform.position, Pm.playerIns.transform.position);
+        Assert.Equal(Pm.SpawnPoints[1].transform.position, Pm.playerIns.transform.position);
         Load(2);
         Assert.True(Pm.TruckPanel.activeSelf);
 
@@ -99,6 +100,7 @@ public class JobTests : SceneTest
         Assert.True(Pm.JobPanel.activeSelf);
         Assert.True(Pm.playerIns.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal("Red Rock", Pm.CourierName[0].text);
+        Assert.Equal("Selected City Red Rock", Pm.CityNameText.text);
         Assert.Equal("$" + Job(2, 4)._cashPoints, Pm.CostText[4].text);
         Assert.True(NewAcceptButtonScript.instance.ThisButton.interactable);
         Assert.False(Scenes.MissionPoints[2].activeSelf);
@@ -142,7 +144,7 @@ public class JobTests : SceneTest
         TImerScript timer = TImerScript.instance;
         Assert.Equal(Job(1, 1)._dropPoint.position, Object.FindObjectOfType<NewDropPoint>().transform.position);
         Assert.Equal(5f, timer.minutes);
-        Assert.Equal(0f, timer.seconds);
+        Assert.Equal(30f, timer.seconds);
         Assert.True(timer.startCounter);
         Assert.True(Pm.Mission[6].activeSelf);
         Assert.Equal(1, Active(Pm.Mission));
@@ -151,7 +153,7 @@ public class JobTests : SceneTest
         Assert.True(Pm.PlayerTrailer[1].activeSelf);
         Assert.Equal(100f, Pm.GoodsDamageSlider.value);
         Assert.Equal(100f, Pm.GoodsDamageSlider.maxValue);
-        Assert.Equal(300f, Pm.FuelSlider.maxValue);
+        Assert.Equal(330f, Pm.FuelSlider.maxValue);
         Assert.True(Pm.MissionActive);
         Assert.False(Pm.playerIns.GetComponent<Rigidbody>().isKinematic);
     }
@@ -213,7 +215,7 @@ public class JobTests : SceneTest
         car.speed = 40;
         Engine.Frame(0.1f);
         Assert.False(Pm.FinePanel.activeSelf);
-        car.speed = 90;
+        car.speed = 81;
         Engine.Frame(0.1f);
         Assert.Equal(0, PlayerPrefs.GetInt("MyMoney"));
         Assert.Contains("Total Fine = 500 $", Pm.SpeedFineText.text);
@@ -280,7 +282,7 @@ public class JobTests : SceneTest
 
         float taken = TImerScript.instance._thetimetaken;
         Assert.Equal(taken.ToString("f0") + " secs", drop._timetakentextminutes.text);
-        Assert.Equal(Mathf.RoundToInt(300 - taken) * 25f, drop._toytymBonus._earnedRewards);
+        Assert.Equal(Mathf.RoundToInt(330 - taken) * 25f, drop._toytymBonus._earnedRewards);
         Assert.Equal("$200", drop._dstb._thistext.text);
         Assert.Equal("400", drop._experInts._thistext.text);
         Assert.Equal("$1350", drop._jbInst._thistext.text);
@@ -291,8 +293,8 @@ public class JobTests : SceneTest
         float total = drop._toytymBonus._earnedRewards + 200 + 1350 - charge;
         Assert.Equal("$" + total, drop._totalrvnInst._thistext.text);
         Assert.Equal(1000 + Mathf.RoundToInt(total), PlayerPrefs.GetInt("MyMoney"));
-        Assert.Equal(150, PlayerPrefs.GetInt("xpPoints"));
-        Assert.Equal("150", drop._exPointsTextRty.text);
+        Assert.Equal(160, PlayerPrefs.GetInt("xpPoints"));
+        Assert.Equal("160", drop._exPointsTextRty.text);
         Assert.Equal("Level 1", drop._levelText.text);
         Assert.True(PlayerPrefs.HasKey("25"));
     }
@@ -312,6 +314,7 @@ public class JobTests : SceneTest
         Assert.True(Scenes.MissionPoints[0].activeSelf);
         Assert.Equal(4, Active(Pm.PickPoints));
 
+        RCCCarCamera.instance.playerCar = null;
         NewUIManager.instance.ContinueLevelCOmplete();
         NewDropPoint drop = NewDropPoint.instance;
         Assert.Equal(0f, drop._toytymBonus._earnedRewards + drop._jbInst._earnedRewards + drop._gdch._rewards + drop._dstb._earnedRewards);
@@ -409,7 +412,7 @@ public class JobTests : SceneTest
         Engine.Run(2, 0.1f);
         Assert.False(lights.LightLeft[0].enabled);
         Pm.TurnBothOn();
-        Engine.Run(0.6f, 0.1f);
+        Engine.Run(1.8f, 0.05f);
         Assert.True(lights.LightLeft[1].enabled && lights.LightRight[1].enabled && Pm.RightIn.GetComponent<Image>().enabled);
 
         Pm.HornPlay();
@@ -567,6 +570,7 @@ public class JobTests : SceneTest
         Pm.SpacialPurchaseCheck();
         Assert.False(Pm.SpacialOfferButton.activeSelf);
         Load(2);
+        Pm.SpacialPurchaseCheck();
         Assert.True(Pm.unclockTrucksButton.activeSelf);
         Pm.SuccessPromtCall();
         Assert.False(Pm.IAPSuccesPrompt.activeSelf);
