@@ -21,7 +21,7 @@ namespace UnityEngine
         /// </summary>
         public static Camera main
         {
-            get { return Array.Find(FindObjectsOfType<Camera>(), camera => camera.CompareTag("MainCamera")); }
+            get { return Array.Find(FindObjectsOfType<Camera>(), camera => camera.gameObject.CompareTag("MainCamera")); }
         }
     }
 
