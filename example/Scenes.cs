@@ -255,8 +255,6 @@ public static class Scenes
         pm.InCityLimit = 60;
         pm.OutCityLimit = 80;
         pm.PlayerGuestImage = Art("Guest");
-        pm.PassLightOn = Art("PassLightOn");
-        pm.PassLightOff = Art("PassLightOff");
         pm.TrailerSprite = new[] { Art("Trailer0"), Art("Trailer1"), Art("Trailer2") };
         pm.CourierCompany = Many<Text>("CourierCompany", 5);
         pm.CourierName = Many<Text>("CourierName", 5);
