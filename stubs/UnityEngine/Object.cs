@@ -125,18 +125,6 @@ namespace UnityEngine
                     {
                         value = map[obj];
                     }
-                    else if (value is Object[] array)
-                    {
-                        var copied = (Object[])array.Clone();
-                        for (int i = 0; i < copied.Length; i++)
-                        {
-                            if (copied[i] is Object item && map.ContainsKey(item))
-                            {
-                                copied[i] = map[item];
-                            }
-                        }
-                        value = copied;
-                    }
                     field.SetValue(to, value);
                 }
             }
