@@ -356,6 +356,7 @@ public class PlayManager : MonoBehaviour
 
         JobStatus();
         
+        AchivementCheck();
         StartCoroutine(downloadImg());
     }
 
@@ -1649,13 +1650,15 @@ public class PlayManager : MonoBehaviour
                 MiniButton.SetActive(true);
                 break;
 
-            // Sets the mission timer to a quarter of the mission time. A 12-minute job gives 3
-            // minutes. The timer is replaced, not added to.
+            // Sets the mission timer to a quarter of the mission time and restarts it. A 12-minute
+            // job gives 3 minutes. The timer is replaced, not added to.
             case 23://Add Time
                 Time.timeScale = 1;
                 float addTime = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex]._timers;
                 addTime = addTime / 4;
-                TImerScript.instance.minutes = addTime;
+                TImerScript.instance.minutes = (int)addTime / 60;
+                TImerScript.instance.seconds = (int)addTime % 60;
+                TImerScript.instance.startCounter = true;
                 if (MissionActive) {
                     QualityPanel.SetActive(true);
                 } else {

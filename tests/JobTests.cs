@@ -196,12 +196,12 @@ public class JobTests : SceneTest
     public void J09_DrivingAJob()
     {
         Load(1);
-        AcceptJob(0, 0);
+        AcceptJob(2, 1);
         Engine.Run(3, 1);
-        Assert.Equal("03 : 58", TImerScript.instance.timerText.text);
-        Assert.Equal("4 km", Pm.DistaceText.text);
+        Assert.Equal("05 : 58", TImerScript.instance.timerText.text);
+        Assert.Equal("5 km", Pm.DistaceText.text);
         Assert.True(Pm.FuelSlider.value > 2.9f);
-        Pm.playerIns.transform.position = Job(0, 0)._dropPoint.position + new Vector3(0, 0, -100);
+        Pm.playerIns.transform.position = Job(2, 1)._dropPoint.position + new Vector3(0, 0, -100);
         Engine.Frame(0.1f);
         Assert.Equal("25 m", Pm.DistaceText.text);
 
@@ -228,10 +228,14 @@ public class JobTests : SceneTest
         Assert.Equal(0f, Time.timeScale);
         float fuel = Pm.FuelSlider.value;
         Pm.PanelSettings(22);
-        Assert.Equal(fuel + 120, Pm.FuelSlider.value, 3);
+        Assert.Equal(fuel + 180, Pm.FuelSlider.value, 3);
         Assert.Equal(1f, Time.timeScale);
         Pm.PanelSettings(23);
-        Assert.Equal(60f, TImerScript.instance.minutes);
+        Engine.Frame(0);
+        Assert.Equal("01 : 30", TImerScript.instance.timerText.text);
+        Engine.Run(91, 0.5f);
+        Assert.Equal("00 : 00", TImerScript.instance.timerText.text);
+        Assert.Equal(0f, Time.timeScale);
     }
 
     [Fact]
@@ -284,7 +288,7 @@ public class JobTests : SceneTest
         Assert.Equal(taken.ToString("f0") + " secs", drop._timetakentextminutes.text);
         Assert.Equal(Mathf.RoundToInt(330 - taken) * 25f, drop._toytymBonus._earnedRewards);
         Assert.Equal("$200", drop._dstb._thistext.text);
-        Assert.Equal("400", drop._experInts._thistext.text);
+        Assert.Equal("160", drop._experInts._thistext.text);
         Assert.Equal("$1350", drop._jbInst._thistext.text);
         float charge = 1350 - Pm.GoodsDamageSlider.value * 1350 / 100;
         Assert.True(charge > 13);
@@ -599,6 +603,7 @@ public class JobTests : SceneTest
     public void J21_ProfileAndAchievements()
     {
         PlayerPrefs.SetInt("MyMoney", 6000);
+        PlayerPrefs.SetString("name", "Ann");
         Load(1);
         Assert.Equal("Guest", Pm.PlayerNameText.text);
         Assert.Same(Pm.PlayerGuestImage, Pm.PlayerImage.sprite);
