@@ -97,9 +97,10 @@ public class NewAcceptButtonScript : MonoBehaviour
         // The trailer is picked by city, not by mission.
         PlayManager.instance.PlayerTrailer[NewGameManager.instance._currentCityNo].SetActive(true);
         PlayManager.instance.MissionActive = true;
-        // The fuel slider maximum equals the mission time. For example, a 300 s mission gives a
-        // maximum of 300.
+        // The fuel slider maximum equals the mission time, and the tank starts full. For example,
+        // a 300 s mission gives a maximum of 300.
         PlayManager.instance.FuelSlider.maxValue = GMinstance._gmMissionsLevels[GMinstance._currentCityNo]._missions[GMinstance._currMissionIndex]._timers;
+        PlayManager.instance.FuelSlider.value = PlayManager.instance.FuelSlider.maxValue;
         // The countdown starts only after the mission state above is set.
         _tyminstance.startCounter = true;
     }

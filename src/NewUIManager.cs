@@ -133,7 +133,7 @@ public class NewUIManager : MonoBehaviour {
             {
                 int _SecuredDropPoints = PlayerPrefs.GetInt("SecuredDrop") + 1;
                 PlayerPrefs.SetInt("SecuredDrop", _SecuredDropPoints);
-                if(PlayerPrefs.GetInt("SecuredDrop") == 3)
+                if(PlayerPrefs.GetInt("SecuredDrop") >= 3)
                 {
                     if(!PlayerPrefs.HasKey("Secured") || PlayerPrefs.GetInt("Secured") == 0)
                     {

@@ -769,8 +769,7 @@ public class PlayManager : MonoBehaviour
         playerIns.GetComponent<TrailerManager>().TrailerOff();
 
         NewAcceptButtonScript.instance.ThisButton.interactable = false;
-        // The first call only creates DropCount at 0. Later calls put count+1 into dropCount but
-        // never save it, so the stored count does not rise here.
+        // The first call only creates DropCount at 0. Later calls save count+1.
         if (!PlayerPrefs.HasKey("DropCount"))
         {
             PlayerPrefs.SetInt("DropCount", 0);
@@ -778,6 +777,7 @@ public class PlayManager : MonoBehaviour
         else
         {
             dropCount = PlayerPrefs.GetInt("DropCount") + 1;
+            PlayerPrefs.SetInt("DropCount", dropCount);
         }
         // This writes to dropCount again, overwriting the DropCount-based value from just above.
         if (!PlayerPrefs.HasKey("DropCountCity"))
@@ -787,6 +787,7 @@ public class PlayManager : MonoBehaviour
         else
         {
             dropCount = PlayerPrefs.GetInt("DropCountCity") + 1;
+            PlayerPrefs.SetInt("DropCountCity", dropCount);
         }
         // Each achievement is reported at most until its flag is 1. The flag is only set in the
         // callback, after a signed-in report.
@@ -1184,13 +1185,13 @@ public class PlayManager : MonoBehaviour
                 }
             }
         }
-        // The first-buy achievement fires when Truck0, Truck1 or Truck2 has a saved price of
-        // exactly 1. Bought trucks are saved as 0, not 1.
+        // The first-buy achievement fires when Truck0, Truck1 or Truck2 has a saved price of 0,
+        // which is how bought trucks are saved.
         if (!PlayerPrefs.HasKey("FirstBuy") || PlayerPrefs.GetInt("FirstBuy") == 0)
         {
             if(PlayerPrefs.GetInt("FirstBuy") == 0 || !PlayerPrefs.HasKey("FirstBuy"))
             {
-                if (PlayerPrefs.GetInt("Truck0") == 1)
+                if (PlayerPrefs.GetInt("Truck0") == 0)
                 {
                     if (Social.localUser.authenticated)
                     {
@@ -1199,7 +1200,7 @@ public class PlayManager : MonoBehaviour
                         });
                     }
                 }
-                else if (PlayerPrefs.GetInt("Truck1") == 1)
+                else if (PlayerPrefs.GetInt("Truck1") == 0)
                 {
                     if (Social.localUser.authenticated)
                     {
@@ -1208,7 +1209,7 @@ public class PlayManager : MonoBehaviour
                         });
                     }
                 }
-                else if (PlayerPrefs.GetInt("Truck2") == 1)
+                else if (PlayerPrefs.GetInt("Truck2") == 0)
                 {
                     if (Social.localUser.authenticated)
                     {
@@ -1515,11 +1516,11 @@ public class PlayManager : MonoBehaviour
                 AccelerometerOn.SetActive(false);
                 // The wheel control is only switched on outside PlayOne. In PlayOne it is left to
                 // the SteeringGet check in Update.
+                playerIns.GetComponent<RCCCarControllerV2>().useAccelerometerForSteer = false;
+                SteeringGet = true;
                 if (SceneManager.GetActiveScene().name != "PlayOne")
                 {
-                    playerIns.GetComponent<RCCCarControllerV2>().useAccelerometerForSteer = false;
                     playerIns.GetComponent<RCCCarControllerV2>().steeringWheelControl = true;
-                    SteeringGet = true;
                 }
                 break;
 
@@ -1687,20 +1688,20 @@ public class PlayManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds Time.deltaTime to the fuel slider each frame, so fuel rises by one unit per second of
-    /// game time. The slider caps the value at maxValue.
+    /// Takes Time.deltaTime from the fuel slider each frame, so fuel falls by one unit per second of
+    /// game time. The slider keeps the value at or above minValue.
     /// </summary>
     public void GetFuel()
     {
         if (MissionActive)
         {
-            if (instance.FuelSlider.value <= instance.FuelSlider.maxValue)
+            if (instance.FuelSlider.value >= instance.FuelSlider.minValue)
             {
-                instance.FuelSlider.value = instance.FuelSlider.value + Time.deltaTime;
+                instance.FuelSlider.value = instance.FuelSlider.value - Time.deltaTime;
             }
             else
             {
-                instance.FuelSlider.value = instance.FuelSlider.maxValue;
+                instance.FuelSlider.value = instance.FuelSlider.minValue;
             }
         }
     }
@@ -2091,14 +2092,18 @@ public class PlayManager : MonoBehaviour
         if (!PlayerPrefs.HasKey("cash1") || PlayerPrefs.GetInt("cash1") == 0) {
             if (Gold >= 5000) {
                 Social.ReportProgress("ACHIEVEMENT_ID_CASH_1", 100, success => {
-                    PlayerPrefs.SetInt("cash1", 1);
+                    if (success) {
+                        PlayerPrefs.SetInt("cash1", 1);
+                    }
                 });
             }
         }
         if (!PlayerPrefs.HasKey("cash2") || PlayerPrefs.GetInt("cash2") == 0) {
             if (Gold >= 10000) {
                 Social.ReportProgress("ACHIEVEMENT_ID_CASH_2", 100, success => {
-                    PlayerPrefs.SetInt("cash2", 1);
+                    if (success) {
+                        PlayerPrefs.SetInt("cash2", 1);
+                    }
                 });
             }
         }

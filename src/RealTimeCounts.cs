@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -129,9 +130,9 @@ public class RealTimeCounts : MonoBehaviour
             PlayManager.instance.SpacialOfferButton.SetActive(true);
             anyOffersCurrently = true;
             offerStartTime = DateTime.Now;
-            // Stored with the culture's default format and read back with Convert.ToDateTime, so
-            // both must use the same culture to parse.
-            PlayerPrefs.SetString("OFFER_START", offerStartTime.ToString());
+            // Stored and read back with the invariant culture, so a change of device language
+            // does not break the parse.
+            PlayerPrefs.SetString("OFFER_START", offerStartTime.ToString(CultureInfo.InvariantCulture));
             Debug.Log("Created a new offer at : " + offerStartTime);
 
             PlayerPrefs.SetInt("OFFER_AVAIL", 1);
@@ -155,7 +156,7 @@ public class RealTimeCounts : MonoBehaviour
         offerDurationHours = PlayerPrefs.GetInt("OFFER_DUR");
 
         string str = PlayerPrefs.GetString("OFFER_START");
-        offerStartTime = Convert.ToDateTime(str);
+        offerStartTime = Convert.ToDateTime(str, CultureInfo.InvariantCulture);
 
         TimeSpan timeSinceOfferPopped = DateTime.Now.Subtract(offerStartTime);
 

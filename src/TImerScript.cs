@@ -69,23 +69,23 @@ public class TImerScript : MonoBehaviour
             if (PlayManager.instance.MissionActive == false)
             {
                 startCounter = false;
-                timerText.text = "00 : 00";
+                ResetTImer();
             }
         }
 
-        // Pads minutes and seconds to two digits. The "f0" format rounds, so 59.6 seconds shows as
-        // 60.
-        if (minutes < 10 && seconds > 9)
+        // Pads minutes and seconds to two digits; seconds below 9.5 round to one digit. The "f0"
+        // format rounds, so 59.6 seconds shows as 60.
+        if (minutes < 10 && seconds >= 9.5f)
         {
             timerText.text = "0" + minutes.ToString() + " : " + seconds.ToString("f0");
         }
-        else if (minutes > 9 && seconds < 10)
+        else if (minutes > 9 && seconds < 9.5f)
         {
 
             timerText.text = minutes.ToString() + " : " + "0" + seconds.ToString("f0");
 
         }
-        else if (minutes < 10 && seconds < 10)
+        else if (minutes < 10 && seconds < 9.5f)
         {
 
             timerText.text = "0" + minutes.ToString() + " : " + "0" + seconds.ToString("f0");

@@ -72,8 +72,8 @@ public class UIAnimation : MonoBehaviour
     void LateUpdate()
     {
 
-        // GetKey, not GetKeyDown, so this body runs on every frame the key is held.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown, so this body runs once per press, not on every frame the key is held.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
 
             if (SceneManager.GetActiveScene().name == "PlayOne")
@@ -265,8 +265,8 @@ public class UIAnimation : MonoBehaviour
 
     public void StoreToGarage()
     {
-        // Plays the Store tweens forward again after the reset; the store hides because the fade
-        // plays backwards, and the home page comes back.
+        // Plays the Store tweens backwards after the reset; the store hides, the fade plays
+        // backwards, and the home page comes back.
         DoReset();
         //Show Garage
         PlayManager.instance.PanelSettings(25);
@@ -275,17 +275,17 @@ public class UIAnimation : MonoBehaviour
 
             if (SceneManager.GetActiveScene().name == "garage")
             {
-                dos.DOPlayForward();
+                dos.DOPlayBackwards();
             }
 
             if (SceneManager.GetActiveScene().name == "Home")
             {
-                dos.DOPlayForward();
+                dos.DOPlayBackwards();
             }
 
             if (SceneManager.GetActiveScene().name == "PlayOne")
             {
-                dos.DOPlayForward();
+                dos.DOPlayBackwards();
             }
         }
         // Fade Back
@@ -365,7 +365,7 @@ public class UIAnimation : MonoBehaviour
     }
 
     /// <summary>
-    /// Both branches set the panel to the state it already has, so only the tween plays.
+    /// Shows the info panel if it is hidden, then plays its tween.
     /// </summary>
     public void InfoActive()
     {
@@ -375,7 +375,7 @@ public class UIAnimation : MonoBehaviour
         }
         else
         {
-            PlayManager.instance.InfoPanel.SetActive(false);
+            PlayManager.instance.InfoPanel.SetActive(true);
         }
 
         InfoPanel.DOPlayForward();
@@ -392,7 +392,7 @@ public class UIAnimation : MonoBehaviour
         }
     }
     /// <summary>
-    /// Opens settings and pauses. In PlayOne the pause panel opens and the minimap is hidden.
+    /// Opens settings. In PlayOne it pauses, the pause panel opens and the minimap is hidden.
     /// </summary>
     public void GarageToSettings()
     {
@@ -448,8 +448,11 @@ public class UIAnimation : MonoBehaviour
         }
         screenNum = 2;
 
-        // Flips timeScale. If it was set to 0 just above, this switches it back to 1.
-        OnCompletePause();
+        // Pauses in PlayOne unless the loop above has already paused; menus keep running.
+        if (SceneManager.GetActiveScene().name == "PlayOne" && Time.timeScale != 0f)
+        {
+            OnCompletePause();
+        }
     }
     /// <summary>
     /// Resumes at timeScale 1 and shows the home page again. In PlayOne the fade panel and minimap
@@ -532,11 +535,11 @@ public class UIAnimation : MonoBehaviour
             FadePanel.gameObject.SetActive(false);
             PlayManager.instance.CityMapPanel.SetActive(false);
         }
-        // Unlike CityMapToGarage, this plays the Store tweens and leaves screenNum unchanged.
-        foreach (DOTweenAnimation dos in Store)
+        foreach (DOTweenAnimation dos in HomePage)
         {
             dos.DOPlayForward();
         }
+        screenNum = 0;
     }
     public void CityMapToGarage()
     {
@@ -577,10 +580,10 @@ public class UIAnimation : MonoBehaviour
             dos.DOPlayForward();
         }
         // JobPage must not be empty. If its first tween has an OnComplete callback, the job panel
-        // is hidden again at once.
+        // stays shown.
         if (JobPage[0].hasOnComplete)
         {
-            PlayManager.instance.JobPanel.SetActive(false);
+            PlayManager.instance.JobPanel.SetActive(true);
         }
         screenNum = 4;
     }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -154,6 +155,7 @@ public class JobTests : SceneTest
         Assert.Equal(100f, Pm.GoodsDamageSlider.value);
         Assert.Equal(100f, Pm.GoodsDamageSlider.maxValue);
         Assert.Equal(330f, Pm.FuelSlider.maxValue);
+        Assert.Equal(330f, Pm.FuelSlider.value);
         Assert.True(Pm.MissionActive);
         Assert.False(Pm.playerIns.GetComponent<Rigidbody>().isKinematic);
     }
@@ -200,7 +202,7 @@ public class JobTests : SceneTest
         Engine.Run(3, 1);
         Assert.Equal("05 : 58", TImerScript.instance.timerText.text);
         Assert.Equal("5 km", Pm.DistaceText.text);
-        Assert.True(Pm.FuelSlider.value > 2.9f);
+        Assert.True(Pm.FuelSlider.value < 357.1f);
         Pm.playerIns.transform.position = Job(2, 1)._dropPoint.position + new Vector3(0, 0, -100);
         Engine.Frame(0.1f);
         Assert.Equal("25 m", Pm.DistaceText.text);
@@ -226,9 +228,9 @@ public class JobTests : SceneTest
         Assert.Equal("00 : 00", TImerScript.instance.timerText.text);
         Assert.True(Pm.TimeOutPanel.activeSelf);
         Assert.Equal(0f, Time.timeScale);
-        float fuel = Pm.FuelSlider.value;
+        Pm.FuelSlider.value = 100;
         Pm.PanelSettings(22);
-        Assert.Equal(fuel + 180, Pm.FuelSlider.value, 3);
+        Assert.Equal(280f, Pm.FuelSlider.value);
         Assert.Equal(1f, Time.timeScale);
         Pm.PanelSettings(23);
         Engine.Frame(0);
@@ -334,6 +336,7 @@ public class JobTests : SceneTest
     public void J13_PauseAndSettings()
     {
         Load(1);
+        UIAnimation.instance.SettingsPage[0].hasOnComplete = true;
         Input.Press(KeyCode.Escape);
         Engine.Frame(0.1f);
         Assert.True(Pm.SettingPanel.activeSelf && Pm.PausePanel.activeSelf);
@@ -359,6 +362,7 @@ public class JobTests : SceneTest
         Load(0);
         UIAnimation.instance.GarageToSettings();
         Assert.True(Pm.SettingPanel.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
         Assert.Equal(2, UIAnimation.instance.screenNum);
         Input.Press(KeyCode.Escape);
         Engine.Frame(0.1f);
@@ -388,6 +392,13 @@ public class JobTests : SceneTest
         Assert.Equal(0, PlayerPrefs.GetInt("con"));
         ui.SteeringOrButtons();
         Assert.False(car.steeringWheelControl);
+
+        Load(1);
+        car = Pm.playerIns.GetComponent<RCCCarControllerV2>();
+        Pm.PanelSettings(15);
+        Pm.PanelSettings(13);
+        Engine.Frame(0.1f);
+        Assert.True(car.steeringWheelControl && !car.useAccelerometerForSteer);
     }
 
     [Fact]
@@ -463,6 +474,7 @@ public class JobTests : SceneTest
         Assert.Equal(1, menus.screenNum);
         menus.StoreToGarage();
         Assert.True(Pm.HomeGarage.activeSelf && !Pm.StorePanel.activeSelf);
+        Assert.Equal("backwards", menus.Store[0].played);
         Assert.Equal(0, menus.screenNum);
 
         menus.GarageToCityMap();
@@ -478,6 +490,7 @@ public class JobTests : SceneTest
         Pm.PanelSettings(11);
         Assert.False(Pm.InfoPanel.activeSelf);
 
+        menus.JobPage[0].hasOnComplete = true;
         menus.GameToJobPage();
         Assert.True(Pm.JobPanel.activeSelf);
         Assert.Equal(4, menus.screenNum);
@@ -547,13 +560,18 @@ public class JobTests : SceneTest
     [Fact]
     public void J19_SpecialOffer()
     {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
         Load(0);
         int hours = PlayerPrefs.GetInt("OFFER_DUR");
         Assert.Contains(hours, new[] { 12, 24, 36, 48, 60, 72 });
         Assert.True(Pm.SpacialOfferButton.activeSelf);
         Assert.Matches("^" + (hours - 1) + ":59:5[0-9]$", Pm.SpacialOfferTimer.text);
         string start = PlayerPrefs.GetString("OFFER_START");
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Load(0);
+        CultureInfo.CurrentCulture = culture;
+        Assert.True(Pm.SpacialOfferButton.activeSelf);
         Assert.Equal(start, PlayerPrefs.GetString("OFFER_START"));
         Assert.Equal(hours, PlayerPrefs.GetInt("OFFER_DUR"));
         Input.Press(KeyCode.T);
@@ -562,7 +580,7 @@ public class JobTests : SceneTest
         Assert.False(Pm.SpacialOfferButton.activeSelf);
 
         PlayerPrefs.SetInt("OFFER_AVAIL", 1);
-        PlayerPrefs.SetString("OFFER_START", System.DateTime.Now.AddHours(-hours).ToString());
+        PlayerPrefs.SetString("OFFER_START", System.DateTime.Now.AddHours(-hours).ToString(CultureInfo.InvariantCulture));
         Load(0);
         Assert.Equal(0, PlayerPrefs.GetInt("OFFER_AVAIL"));
 
@@ -616,8 +634,7 @@ public class JobTests : SceneTest
         PickUpTrailer(0);
         Deliver();
         Assert.Equal(new[] { "ReportProgress ACHIEVEMENT_ID_CASH_1" }, Social.calls);
-        Assert.Equal(1, PlayerPrefs.GetInt("cash1"));
-        Assert.False(PlayerPrefs.HasKey("cash2") || PlayerPrefs.HasKey("FirstJobDone"));
+        Assert.False(PlayerPrefs.HasKey("cash1") || PlayerPrefs.HasKey("cash2") || PlayerPrefs.HasKey("FirstJobDone"));
     }
 
     [Fact]
