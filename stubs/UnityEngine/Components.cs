@@ -88,11 +88,6 @@ namespace UnityEngine
             set { SetParent(value); }
         }
 
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
         /// <summary>
         /// Keeps the world position.
         /// </summary>

@@ -80,11 +80,6 @@ namespace UnityEngine
             return Get(key, 0);
         }
 
-        public static float GetFloat(string key)
-        {
-            return Get(key, 0f);
-        }
-
         public static string GetString(string key)
         {
             return Get(key, string.Empty);

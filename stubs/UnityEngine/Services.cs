@@ -32,11 +32,6 @@ namespace UnityEngine
             held.Add(key);
         }
 
-        public static bool GetKey(KeyCode key)
-        {
-            return held.Contains(key);
-        }
-
         public static bool GetKeyDown(KeyCode key)
         {
             return held.Contains(key);
