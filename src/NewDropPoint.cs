@@ -25,7 +25,7 @@ public class NewDropPoint : MonoBehaviour
     public Text _distancetakentext;
     public int _xpthisMission;
     
-    private float timeBonus, trafficPenalty, goodsDamagePenalty, jbMnbonus, dstBonus;
+    private float timeBonus, trafficPenalty, goodsDamagePenalty, jobMoneyBonus, distanceBonus;
     // Use this for initialization
     void Awake()
     {
@@ -43,8 +43,8 @@ public class NewDropPoint : MonoBehaviour
         timeBonus = _uimng.CalculateTimeBonus();
         trafficPenalty = _uimng.trafficViolationPenalty();
         goodsDamagePenalty = _uimng.GoodsDamageCharges();
-        jbMnbonus = _uimng.JobMoneyBonus();
-        dstBonus = _uimng.TDistanceBonus();
+        jobMoneyBonus = _uimng.JobMoneyBonus();
+        distanceBonus = _uimng.TDistanceBonus();
         // Stop the timer before reading _thetimetaken so the recorded time no longer moves.
         _tmInst.startCounter = false;
 
@@ -79,8 +79,8 @@ public class NewDropPoint : MonoBehaviour
         timeBonus = _uimng.CalculateTimeBonus();
         trafficPenalty = _uimng.trafficViolationPenalty();
         goodsDamagePenalty = _uimng.GoodsDamageCharges();
-        jbMnbonus = _uimng.JobMoneyBonus();
-        dstBonus = _uimng.TDistanceBonus();
+        jobMoneyBonus = _uimng.JobMoneyBonus();
+        distanceBonus = _uimng.TDistanceBonus();
         // EarnedXpPoints must run before XpPointsAndLevelUp, because the level is worked out from
         // the stored "xpPoints" total that EarnedXpPoints has just updated.
         EarnedXpPoints();
@@ -91,13 +91,13 @@ public class NewDropPoint : MonoBehaviour
         _toytymBonus._earnedRewards = timeBonus;
         _toytymBonus._startCounter = true;
         yield return new WaitForSeconds(0.32f);
-        _dstb._earnedRewards = dstBonus;
+        _dstb._earnedRewards = distanceBonus;
         _dstb._startCounter = true;
         yield return new WaitForSeconds(0.32f);
         _experInts._earnedRewards = _xpthisMission;
         _experInts._startCounter = true;
         yield return new WaitForSeconds(1.15f);
-        _jbInst._earnedRewards = jbMnbonus;
+        _jbInst._earnedRewards = jobMoneyBonus;
         _jbInst._startCounter = true;
         yield return new WaitForSeconds(0.32f);
         // GetDamageFine is called before GoodsDamage is read, so the charge shown uses the fine

@@ -62,9 +62,9 @@ public class NewUIManager : MonoBehaviour {
 
     public void StartEngine()
     {
-        RCCCarControllerV2 temp = FindObjectOfType<RCCCarControllerV2>();
-        _currTruck = temp.gameObject;
-        temp.engineRunning = true;
+        RCCCarControllerV2 truckController = FindObjectOfType<RCCCarControllerV2>();
+        _currTruck = truckController.gameObject;
+        truckController.engineRunning = true;
     }
 
     public void LevelSelectScreenPrompt()

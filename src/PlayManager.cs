@@ -1636,8 +1636,8 @@ public class PlayManager : MonoBehaviour
             // 30, the value becomes 80.
             case 22:
                 Time.timeScale = 1;
-                float ReFi = FuelSlider.maxValue / 2;
-                FuelSlider.value = FuelSlider.value + ReFi;
+                float refuel = FuelSlider.maxValue / 2;
+                FuelSlider.value = FuelSlider.value + refuel;
                 if (MissionActive) {
                     QualityPanel.SetActive(true);
                 } else {
@@ -1716,8 +1716,8 @@ public class PlayManager : MonoBehaviour
         if (MissionActive)
         {
             Transform PlayerPos = playerIns.transform;
-            Transform enemyPos = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex]._dropPoint;
-            float rawDistance = Vector3.Distance(PlayerPos.position, enemyPos.position);
+            Transform dropPos = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex]._dropPoint;
+            float rawDistance = Vector3.Distance(PlayerPos.position, dropPos.position);
             NewDistace = rawDistance;
 
             if (rawDistance >= 250)
@@ -2150,14 +2150,14 @@ public class PlayManager : MonoBehaviour
         Debug.Log("Load player trailer");
         // The old player reference is kept before PlayerUpdate looks it up again, so the truck can
         // be placed at that pose.
-        GameObject newPlayerPos = playerIns;
+        GameObject oldPlayer = playerIns;
 
         PlayerUpdate();
 
         PlayerHolt();
 
-        playerTruck[CurrentTruck].transform.position = newPlayerPos.transform.position;
-        playerTruck[CurrentTruck].transform.rotation = newPlayerPos.transform.rotation;
+        playerTruck[CurrentTruck].transform.position = oldPlayer.transform.position;
+        playerTruck[CurrentTruck].transform.rotation = oldPlayer.transform.rotation;
 
         if (TutorialOn == 1)
         {
@@ -2178,12 +2178,12 @@ public class PlayManager : MonoBehaviour
     {
         Debug.Log("Unload player trailer");
 
-        GameObject newPlayerPos = playerIns;
+        GameObject oldPlayer = playerIns;
 
         PlayerUpdate();
 
-        playerTruck[CurrentTruck].transform.position = newPlayerPos.transform.position;
-        playerTruck[CurrentTruck].transform.rotation = newPlayerPos.transform.rotation;
+        playerTruck[CurrentTruck].transform.position = oldPlayer.transform.position;
+        playerTruck[CurrentTruck].transform.rotation = oldPlayer.transform.rotation;
         PlayerTrailer[NewGameManager.instance._currentCityNo].SetActive(false);
     }
 
