@@ -167,8 +167,7 @@ public class NewUIManager : MonoBehaviour {
     public float TDistanceBonus()
     {
         // The distance bonus is always 200, whatever the route.
-        float distanceTravelled = 200;
-        return distanceTravelled;
+        return 200;
     }
 
     
@@ -300,8 +299,6 @@ public class NewUIManager : MonoBehaviour {
 
     public void HomeScreen()
     {
-
-        int curmTruckNo = PlayerPrefs.GetInt("crTruck");
     }
 
     public void Drive()
@@ -317,7 +314,6 @@ public class NewUIManager : MonoBehaviour {
         _homscrTruck = GameObject.FindGameObjectWithTag("homeScr");
         yield return new WaitForSeconds(0.12f);
         DestroyImmediate(_homscrTruck);
-        int currentSelectedTruck = PlayerPrefs.GetInt("crTruck");
         RCCCarCamera _rccCrCam = FindObjectOfType<RCCCarCamera>();
         GameObject _currTruck = GameObject.FindGameObjectWithTag("mainTruck").transform.parent.transform.parent.gameObject;
         _rccCrCam.playerCar = _currTruck.transform;

@@ -4,7 +4,6 @@ using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 
 /// <summary>
@@ -489,8 +488,6 @@ public class PlayManager : MonoBehaviour
                 PlayerName = "Guest";
                 PlayerNameText.text = PlayerName;
             }
-
-            Texture2D image = ((IUserProfile)Social.localUser).image;
         }
 
         if (playerIns)
@@ -1788,7 +1785,7 @@ public class PlayManager : MonoBehaviour
                         // Gold never goes below 0. A player with less than the fine ends with 0.
                         if (Gold >= CurruntFine)
                         {
-                            Gold = Gold - int.Parse(CurruntFine.ToString());
+                            Gold = Gold - (int)CurruntFine;
                         }
                         else
                         {
@@ -1829,7 +1826,7 @@ public class PlayManager : MonoBehaviour
                         CurruntFine = 500;
                         if (Gold >= CurruntFine)
                         {
-                            Gold = Gold - int.Parse(CurruntFine.ToString());
+                            Gold = Gold - (int)CurruntFine;
                         }
                         else
                         {
@@ -1882,7 +1879,7 @@ public class PlayManager : MonoBehaviour
             GoodsInfoPanel.SetActive(false);
         }
 
-        if (MissionActive && MissionActive)
+        if (MissionActive)
         {
             string Info;
             string Comp =

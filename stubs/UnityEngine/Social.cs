@@ -40,11 +40,6 @@ namespace UnityEngine
                 get { return string.Empty; }
             }
 
-            public Texture2D image
-            {
-                get { return null; }
-            }
-
             public void Authenticate(Action<bool> callback)
             {
                 calls.Add("Authenticate");
@@ -59,7 +54,6 @@ namespace UnityEngine.SocialPlatforms
     public interface IUserProfile
     {
         string userName { get; }
-        Texture2D image { get; }
     }
 
     public interface ILocalUser : IUserProfile
