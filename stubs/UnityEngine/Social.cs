@@ -51,13 +51,9 @@ namespace UnityEngine
 
 namespace UnityEngine.SocialPlatforms
 {
-    public interface IUserProfile
+    public interface ILocalUser
     {
         string userName { get; }
-    }
-
-    public interface ILocalUser : IUserProfile
-    {
         bool authenticated { get; }
         void Authenticate(Action<bool> callback);
     }
